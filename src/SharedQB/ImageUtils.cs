@@ -1,9 +1,6 @@
 using Android.Content.PM;
 using Android.Widget;
-using Android.Provider;
-using Java.IO;
 using Android.Graphics;
-using Android.Net;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;

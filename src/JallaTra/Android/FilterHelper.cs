@@ -61,8 +61,7 @@ namespace JallaTra.Android
 
         protected override void PublishResults(ICharSequence constraint, FilterResults results)
         {
-            // The results are ignored; the adapter reloads its own data before refreshing.
-            adapter.SetProjections();
+            adapter.SetProjections((JavaList<string>)results.Values);
             adapter.NotifyDataSetChanged();
         }
     }

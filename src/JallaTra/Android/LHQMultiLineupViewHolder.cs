@@ -6,7 +6,7 @@ using AndroidX.RecyclerView.Widget;
 namespace JallaTra.Android
 {
     /// <summary>
-    /// Holds one lineup row; playerId is never assigned in the constructor.
+    /// Holds one lineup row; playerId is the row's text, found in the constructor.
     /// </summary>
     public class LHQMultiLineupViewHolder : RecyclerView.ViewHolder
     {
@@ -15,6 +15,7 @@ namespace JallaTra.Android
         public LHQMultiLineupViewHolder(View itemView)
             : base(itemView)
         {
+            playerId = itemView.FindViewById<TextView>(Resource.Id.player_id);
         }
     }
 }

@@ -7,10 +7,8 @@ using AndroidX.RecyclerView.Widget;
 using Android.App;
 using Android.Widget;
 using Android.Content;
-using AndroidX.Navigation.Fragment;
 using Object = Java.Lang.Object;
 using Android.OS;
-using PCLStorage;
 using Android.Views;
 
 namespace JallaTra.Android
@@ -63,7 +61,8 @@ namespace JallaTra.Android
         }
         
         /// <summary>
-        /// spinnerSelection is stored but the list always opens on "ALL" in OnViewCreated.
+        /// spinnerSelection is the position the list opens on in OnViewCreated; null opens it on
+        /// "ALL".
         /// </summary>
         public LHQPlayerPool(string spinnerSelection, bool lineup = false)
         {
@@ -101,9 +100,9 @@ namespace JallaTra.Android
             // duplicate entries, keeping the first.
             mAdapter = new LHQPlayerPoolAdapter(Activity,
                 LHQManager.Manager.optimalList.Except(LHQManager.Manager.excludedPlayers).ToList(), userLineupFragment);
-            // Sort 0 is salary, descending, so the list opens sorted by salary across all
-            // positions.
-            mAdapter.updateSortAndPosition(0, "ALL");
+            // Sort 0 is salary, descending, so the list opens sorted by salary on the position
+            // asked for, or across all positions when none was.
+            mAdapter.updateSortAndPosition(0, spinnerSelection ?? "ALL");
 
             mRecyclerView.SetAdapter(mAdapter);
 
@@ -128,6 +127,7 @@ namespace JallaTra.Android
             pos = pos.Distinct().ToList();
 
             mPlayerPositionBtn = view.FindViewById<Button>(Resource.Id.player_position_button);
+            mPlayerPositionBtn.Text = "Position: " + mAdapter.currentPosition;
             mPlayerPositionBtn.Click += (sender, args) =>
             {
                 var menu = new PopupMenu(Activity, mPlayerPositionBtn);

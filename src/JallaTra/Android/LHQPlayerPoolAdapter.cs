@@ -6,7 +6,6 @@ using JallaTra.Core.Models;
 using Android.Content;
 using Android.Graphics;
 using AndroidX.RecyclerView.Widget;
-using PCLStorage;
 using Android.Widget;
 using Java.Lang;
 using Android.Views;
@@ -14,7 +13,6 @@ using AndroidX.Fragment.App;
 using Square.Picasso;
 using JallaTra;
 using XamarinItemTouchHelper;
-using Uri = Android.Net.Uri;
 
 namespace JallaTra.Android
 {

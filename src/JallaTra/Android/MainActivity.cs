@@ -22,7 +22,7 @@ using Android.Graphics;
 
 namespace JallaTra.Android
 {
-    [Activity(MainLauncher = false,
+    [Activity(MainLauncher = true,
         Icon = "@drawable/icon",
         ScreenOrientation = ScreenOrientation.Portrait)]
     public class MainActivity : AppCompatActivity
@@ -47,6 +47,9 @@ namespace JallaTra.Android
             // The preferred site is set before the first fragment is attached, so the main screen
             // and salary lookups read this site.
             DataManager.Manager.PreferredSite = DataManager.Manager.GetSite(2);
+            // The main build trims its sports before the main screen lists them.
+            if (PackageName == Constants.main_app_id)
+                SharedQB.LHQXUtils.UpdateSportListForRGApp();
 
             SetMainContentFragment(new LBMainFragment());
         }

@@ -11,10 +11,14 @@ namespace JallaTra.Android
     public class StickyItemDecoration : RecyclerView.ItemDecoration
     {
         /// <summary>
-        /// Must be set before the first draw; OnDrawOver calls it without a null check.
+        /// Set by the constructor; OnDrawOver calls it without a null check.
         /// </summary>
         private StickyItemDecoration.IStickyHeaderInterface mListener;
         private int mStickyHeaderHeight;
+        public StickyItemDecoration(IStickyHeaderInterface listener)
+        {
+            mListener = listener;
+        }
         public override void OnDrawOver(
             Canvas c,
             RecyclerView parent,

@@ -12,6 +12,7 @@ namespace JallaTra.Core.Models
         public bool forceUpdate { get; set; }
         public string lhqxFreeStartDate { get; set; }
         public string lhqxFreeEndDate { get; set; }
+        public static string CurrentVersionUrl { get; set; } = "https://api.dfs-data.example/androidcurrentversion";
 
         /// <summary>
         /// Returns the raw JSON without parsing it. The call is synchronous, and network errors
@@ -22,7 +23,7 @@ namespace JallaTra.Core.Models
             string result = null;
             using (var client = new WebClient())
             {
-                result = client.DownloadString("https://api.dfs-data.example/androidcurrentversion");
+                result = client.DownloadString(CurrentVersionUrl);
             }
 
             return result;
