@@ -33,7 +33,6 @@ namespace JallaTra.Android
         public void SetProjections(JavaList<string> contests)
         {
             this.contests = contests;
-            NotifyDataSetChanged();
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
