@@ -15,13 +15,10 @@ namespace JallaTra.Android
     {
         private IProjection proj;
 
-        private LHQUserLineupFragment userLineupFragment;
-
         public static BottomSheetCardFragment NewInstance(IProjection proj, LHQUserLineupFragment userLineupFragment)
         {
             var fragment = new BottomSheetCardFragment();
             fragment.proj = proj;
-            fragment.userLineupFragment = userLineupFragment;
             return fragment;
         }
 

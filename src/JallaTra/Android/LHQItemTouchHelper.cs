@@ -12,17 +12,11 @@ namespace JallaTra.Android
     {
         private LHQPlayerPoolAdapter adapter;
 
-        private RecyclerView recyclerView;
-
-        private Context context;
-
         public ISwipeCallback swipeCallback;
 
         public LHQItemTouchHelper(LHQPlayerPoolAdapter adapter, RecyclerView recyclerView, Context context)
         {
             this.adapter = adapter;
-            this.recyclerView = recyclerView;
-            this.context = context;
         }
 
         public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
