@@ -160,6 +160,8 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
+        public Fragment FindFragmentById(int id) => fragments.LastOrDefault(f => f.View?.Parent?.Id == id);
+
         internal void Add(int containerId, Fragment fragment)
         {
             fragments.Add(fragment);
@@ -299,7 +301,8 @@ namespace Google.Android.Material.Tabs
 
 namespace AndroidX.RecyclerView.Widget
 {
-    /// <summary>Binds every row from the adapter on each notify, recycling the holders it had.</summary>
+    /// <summary>Binds every row from the adapter on each notify, recycling the holders it had; a
+    /// range change only rebinds the rows shown in that range, as the real view does.</summary>
     public class RecyclerView : ViewGroup
     {
         private readonly List<ViewHolder> holders = new List<ViewHolder>();
@@ -367,6 +370,12 @@ namespace AndroidX.RecyclerView.Widget
             }
         }
 
+        internal void RebindRange(int positionStart, int itemCount)
+        {
+            foreach (var holder in holders.Where(h => h.AdapterPosition >= positionStart && h.AdapterPosition < positionStart + itemCount))
+                adapter.OnBindViewHolder(holder, holder.AdapterPosition);
+        }
+
         public abstract class Adapter : Java.Lang.Object
         {
             internal readonly List<RecyclerView> Views = new List<RecyclerView>();
@@ -385,7 +394,7 @@ namespace AndroidX.RecyclerView.Widget
 
             public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
 
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) => Views.ForEach(view => view.RebindRange(positionStart, itemCount));
         }
 
         public abstract class ViewHolder : Java.Lang.Object

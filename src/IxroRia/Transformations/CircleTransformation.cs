@@ -48,7 +48,7 @@ namespace IxroRia.Transformations
                 source.Recycle();
             }
 
-            Bitmap bitmap = Bitmap.CreateBitmap(size, size, source.GetConfig());
+            Bitmap bitmap = Bitmap.CreateBitmap(size, size, squaredBitmap.GetConfig());
 
             Canvas canvas = new Canvas(bitmap);
             Paint paint = new Paint();

@@ -59,8 +59,14 @@ namespace JallaTra.Android
                 mLHQPlayerPoolParentFragment = new LHQPlayerPoolParentFragment(Intent.GetStringExtra(selectedPosKey), false);
             }
 
-            // Added on every create, including after a restore, and the field always points at the
-            // new instance.
+            // After a restore the fragment manager already holds the parent fragment; the field
+            // points at that one instead of adding a second.
+            if (savedInstanceState != null)
+            {
+                mLHQPlayerPoolParentFragment = (LHQPlayerPoolParentFragment)SupportFragmentManager.FindFragmentById(Resource.Id.fragment_container);
+                return;
+            }
+
             SupportFragmentManager.BeginTransaction().Add(Resource.Id.fragment_container, mLHQPlayerPoolParentFragment).Commit();
         }
     }

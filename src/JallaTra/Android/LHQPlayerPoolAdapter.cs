@@ -77,8 +77,8 @@ namespace JallaTra.Android
             if (!(holder is PlayerItemViewHolder vh))
                 return;
 
-            // Subscribes on every bind, so a recycled holder collects extra handlers; each one
-            // only triggers a full refresh.
+            // A recycled holder is bound again, so its handler is dropped before it is added.
+            vh.ItemChanged -= ItemViewChanged;
             vh.ItemChanged += ItemViewChanged;
             vh.SetProjection(proj);
             vh.BindData();

@@ -16,6 +16,13 @@ namespace JallaTra.Android
 
         private LHQPlayerPoolViewPagerAdapter adapter;
 
+        /// <summary>
+        /// Used when the system restores the fragment; it opens on all positions.
+        /// </summary>
+        public LHQPlayerPoolParentFragment()
+        {
+        }
+
         public LHQPlayerPoolParentFragment(string pos, bool lineup)
         {
             this.pos = pos;
@@ -34,10 +41,14 @@ namespace JallaTra.Android
             base.OnViewCreated(view, savedInstanceState);
 
             // The pool tabs read the activity's lineup fragment when their views are created, so
-            // it is set before the pager gets its adapter.
-            var userLineupFragment = new LHQUserLineupFragment();
+            // it is set before the pager gets its adapter. A restored one is kept, not added again.
+            var userLineupFragment = ChildFragmentManager.FindFragmentById(Resource.Id.user_lineup_frame) as LHQUserLineupFragment;
+            if (userLineupFragment == null)
+            {
+                userLineupFragment = new LHQUserLineupFragment();
+                ChildFragmentManager.BeginTransaction().Add(Resource.Id.user_lineup_frame, userLineupFragment).Commit();
+            }
             ((LHQPlayerPoolActivity)Activity).mUserLineupFragment = userLineupFragment;
-            ChildFragmentManager.BeginTransaction().Add(Resource.Id.user_lineup_frame, userLineupFragment).Commit();
 
             var viewPager = view.FindViewById<ViewPager>(Resource.Id.player_pool_view_pager);
             adapter = new LHQPlayerPoolViewPagerAdapter(ChildFragmentManager, pos, lineup);

@@ -67,9 +67,8 @@ namespace JallaTra.Android
 
         public void UpdateData()
         {
-            // Only marks existing rows changed; rows added after the first bind are not announced
-            // as inserts.
-            mAdapter?.NotifyItemRangeChanged(0, LHQManager.Manager.excludedPlayers.Count);
+            // The list grows and shrinks with exclusions, so every row is rebound.
+            mAdapter?.NotifyDataSetChanged();
         }
     }
 }

@@ -27,8 +27,11 @@ namespace JallaTra.Android
             var serializedValue = Serialize(value);
             try
             {
-                // Commit writes synchronously. Only an exception makes this method return false.
-                SharedPreferences.Edit().PutString(namespacedKey, serializedValue).Commit();
+                // Commit writes synchronously and returns false when the value was not stored.
+                if (!SharedPreferences.Edit().PutString(namespacedKey, serializedValue).Commit())
+                {
+                    return false;
+                }
             }
             catch (Exception)
             {
