@@ -28,40 +28,40 @@ namespace JallaTra.Android
 
         protected override FilterResults PerformFiltering(ICharSequence constraint)
         {
-            FilterResults oReturn = new FilterResults();
+            FilterResults filterResults = new FilterResults();
 
             // Case-insensitive substring match; an empty or null constraint returns the whole
             // list.
             if (constraint != null && constraint.Length() > 0)
             {
-                var filterList = constraint.ToString().ToUpper();
+                var upperConstraint = constraint.ToString().ToUpper();
                 JavaList<string> newList = new JavaList<string>();
         
                 for (int i = 0; i < currentList.Size(); ++i)
                 {
                     string contest = currentList[i];    
 
-                    if (contest.ToUpper().Contains(filterList.ToString()))
+                    if (contest.ToUpper().Contains(upperConstraint))
                     {
                         newList.Add(contest);
                     }
                 }
 
-                oReturn.Count = newList.Size();
-                oReturn.Values = newList;
+                filterResults.Count = newList.Size();
+                filterResults.Values = newList;
             }
             else
             {
-                oReturn.Count = currentList.Size();
-                oReturn.Values = currentList;
+                filterResults.Count = currentList.Size();
+                filterResults.Values = currentList;
             }
 
-            return oReturn;
+            return filterResults;
         }
 
         protected override void PublishResults(ICharSequence constraint, FilterResults results)
         {
-            adapter.SetProjections((JavaList<string>)results.Values);
+            adapter.SetContests((JavaList<string>)results.Values);
             adapter.NotifyDataSetChanged();
         }
     }

@@ -30,7 +30,7 @@ namespace JallaTra.Android
             get { return contests.Count; }
         }
 
-        public void SetProjections(JavaList<string> contests)
+        public void SetContests(JavaList<string> contests)
         {
             this.contests = contests;
         }

@@ -67,13 +67,13 @@ namespace JallaTra.Android
                 Toast.MakeText(global::Android.App.Application.Context, "Player exposures not available", ToastLength.Short).Show();
                 return;
             }
-            var productTypeList = new List<Projection>();
+            var exposureList = new List<Projection>();
             // Keys are read in camelCase through the shared settings below, so server field names
             // must match that form.
-            productTypeList = JsonConvert.DeserializeObject<List<Projection>>(playerExposures, DefaultSerializerSettings);
+            exposureList = JsonConvert.DeserializeObject<List<Projection>>(playerExposures, DefaultSerializerSettings);
             Log.Debug(Class.SimpleName, "Adding data to exposure fragment");
             // If the fragment's adapter is not created yet, the data is silently dropped.
-            lhqPlayerExposureFragment?.mPlayerExposureAdapter?.AddAll(productTypeList);
+            lhqPlayerExposureFragment?.mPlayerExposureAdapter?.AddAll(exposureList);
         }
 
         public void AddMultiLineupData(List<MultiLineupType> multiLineupData)

@@ -83,8 +83,8 @@ namespace JallaTra.Android
             vh.SetProjection(proj);
             vh.BindData();
             vh.ItemView.SetOnClickListener(new PlayerClickListener(proj, userLineupFragment));
-            vh.sortTypeValue.Text = vh.GetProjectedPoints(currentSort);
-            vh.sortTypeLabel.Text = vh.SetSortTypeLabel(currentSort);
+            vh.sortTypeValue.Text = vh.GetSortTypeValue(currentSort);
+            vh.sortTypeLabel.Text = vh.GetSortTypeLabel(currentSort);
         }
 
         public override RecyclerView.ViewHolder

@@ -76,7 +76,7 @@ namespace JallaTra.Android
         /// The value of the sort's column; sort ids follow LHQPlayerPoolAdapter.updateSortAndPosition
         /// (0 to 5), and any other id gives an empty string.
         /// </summary>
-        public string GetProjectedPoints(int sort)
+        public string GetSortTypeValue(int sort)
         {
             int siteId = DataManager.Manager.PreferredSite.Id;
 
@@ -102,7 +102,7 @@ namespace JallaTra.Android
         /// <summary>
         /// The sort's label, as the titles of menu_dfs_player_pool_sor name it.
         /// </summary>
-        public string SetSortTypeLabel(int sort)
+        public string GetSortTypeLabel(int sort)
         {
             switch (sort)
             {
