@@ -67,10 +67,9 @@ namespace JallaTra.Android
                 Toast.MakeText(global::Android.App.Application.Context, "Player exposures not available", ToastLength.Short).Show();
                 return;
             }
-            var exposureList = new List<Projection>();
             // Keys are read in camelCase through the shared settings below, so server field names
             // must match that form.
-            exposureList = JsonConvert.DeserializeObject<List<Projection>>(playerExposures, DefaultSerializerSettings);
+            var exposureList = JsonConvert.DeserializeObject<List<Projection>>(playerExposures, DefaultSerializerSettings);
             Log.Debug(Class.SimpleName, "Adding data to exposure fragment");
             // If the fragment's adapter is not created yet, the data is silently dropped.
             lhqPlayerExposureFragment?.mPlayerExposureAdapter?.AddAll(exposureList);

@@ -145,9 +145,7 @@ namespace JallaTra.Android
                 {
                     foreach (string pos in slots[0].posOpts)
                     {
-                        var new_sort = new List<IProjection>();
-
-                        new_sort = LHQManager.Manager.optimalList.Where(proj => proj.schedule.GetPositionString(DataManager.Manager.PreferredSite.Id).Contains(pos)).Except(LHQManager.Manager.excludedPlayers).ToList();
+                        var new_sort = LHQManager.Manager.optimalList.Where(proj => proj.schedule.GetPositionString(DataManager.Manager.PreferredSite.Id).Contains(pos)).Except(LHQManager.Manager.excludedPlayers).ToList();
 
                         sorted.AddRange(new_sort);
                     }
