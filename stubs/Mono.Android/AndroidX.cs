@@ -305,6 +305,8 @@ namespace AndroidX.RecyclerView.Widget
     /// range change only rebinds the rows shown in that range, as the real view does.</summary>
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
+
         private readonly List<ViewHolder> holders = new List<ViewHolder>();
         private readonly Stack<ViewHolder> pool = new Stack<ViewHolder>();
         private Adapter adapter;
@@ -340,7 +342,7 @@ namespace AndroidX.RecyclerView.Widget
             Rebind();
         }
 
-        public int GetChildAdapterPosition(View child) => holders.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? -1;
+        public int GetChildAdapterPosition(View child) => holders.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? NoPosition;
 
         internal void Rebind()
         {

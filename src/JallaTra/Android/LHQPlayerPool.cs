@@ -100,9 +100,9 @@ namespace JallaTra.Android
             // duplicate entries, keeping the first.
             mAdapter = new LHQPlayerPoolAdapter(Activity,
                 LHQManager.Manager.optimalList.Except(LHQManager.Manager.excludedPlayers).ToList(), userLineupFragment);
-            // Sort 0 is salary, descending, so the list opens sorted by salary on the position
-            // asked for, or across all positions when none was.
-            mAdapter.updateSortAndPosition(0, spinnerSelection ?? "ALL");
+            // Salary sorts descending, so the list opens sorted by salary on the position asked
+            // for, or across all positions when none was.
+            mAdapter.updateSortAndPosition((int)LHQPlayerPoolAdapter.PlayerPoolSortingColumns.SALARY, spinnerSelection ?? "ALL");
 
             mRecyclerView.SetAdapter(mAdapter);
 

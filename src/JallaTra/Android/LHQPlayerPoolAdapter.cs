@@ -174,37 +174,37 @@ namespace JallaTra.Android
             }
 
             // An unknown sortId leaves the filtered order as it is.
-            switch (sortId)
+            switch ((PlayerPoolSortingColumns)sortId)
             {
                 // sorts by salary
-                case 0:
+                case PlayerPoolSortingColumns.SALARY:
                     sorted = sorted.OrderByDescending(o =>
                         o.schedule.GetSalaryFloatForSlate(DataManager.Manager.PreferredSite.Id,
                             LHQManager.Manager.currentSlate.importId)).ToList();
                     break;
                 // sorts by projection
-                case 1:
+                case PlayerPoolSortingColumns.PROJ_PTS:
 
                     sorted = sorted.OrderByDescending(o => o.projection).ToList();
                     break;
                 // sorts by points per dollar
-                case 2:
+                case PlayerPoolSortingColumns.PTS_PER_SALARY:
 
                     sorted = sorted.OrderByDescending(o => o.ptsPerSalary).ToList();
                     break;
                 // sorts by RGValue
-                case 3:
+                case PlayerPoolSortingColumns.RGVALUE:
 
                     sorted = sorted.OrderByDescending(o =>
                         o.getRGValue(DataManager.Manager.PreferredSite.Id, DataManager.Manager.PreferredSport.Id)).ToList();
                     break;
                 // sorts by projected ownership
-                case 4:
+                case PlayerPoolSortingColumns.POWN:
                     sorted = sorted.OrderByDescending(o =>
                         o.getOwnership(DataManager.Manager.PreferredSite.Id)).ToList();
                     break;
                 // sorts by teams
-                case 5:
+                case PlayerPoolSortingColumns.TEAM:
                     // Groups by the player's own team hashtag, home or away, then by salary
                     // descending. team_id must parse as a long or this throws.
                     sorted = sorted.OrderBy(o =>

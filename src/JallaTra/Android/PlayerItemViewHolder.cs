@@ -80,19 +80,19 @@ namespace JallaTra.Android
         {
             int siteId = DataManager.Manager.PreferredSite.Id;
 
-            switch (sort)
+            switch ((LHQPlayerPoolAdapter.PlayerPoolSortingColumns)sort)
             {
-                case 0:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.SALARY:
                     return ProjectionUtils.GetSalaryFloat(projection).ToString();
-                case 1:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.PROJ_PTS:
                     return projection.projection.ToString();
-                case 2:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.PTS_PER_SALARY:
                     return projection.ptsPerSalary.ToString();
-                case 3:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.RGVALUE:
                     return projection.getRGValue(siteId, DataManager.Manager.PreferredSport.Id).ToString();
-                case 4:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.POWN:
                     return projection.getOwnership(siteId).ToString();
-                case 5:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.TEAM:
                     return projection.getTeamHashTag();
             }
 
@@ -104,19 +104,19 @@ namespace JallaTra.Android
         /// </summary>
         public string GetSortTypeLabel(int sort)
         {
-            switch (sort)
+            switch ((LHQPlayerPoolAdapter.PlayerPoolSortingColumns)sort)
             {
-                case 0:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.SALARY:
                     return "Salary";
-                case 1:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.PROJ_PTS:
                     return "Projected Points";
-                case 2:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.PTS_PER_SALARY:
                     return "Points Per Salary";
-                case 3:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.RGVALUE:
                     return "RG Value";
-                case 4:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.POWN:
                     return "Projected Ownership";
-                case 5:
+                case LHQPlayerPoolAdapter.PlayerPoolSortingColumns.TEAM:
                     return "Team";
             }
 

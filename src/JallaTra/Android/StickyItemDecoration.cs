@@ -33,9 +33,8 @@ namespace JallaTra.Android
                 return;
             }
             int topChildPosition = parent.GetChildAdapterPosition(topChild);
-            // -1 is the adapter's no-position value, seen on a child being removed; no header is
-            // drawn then.
-            if (topChildPosition == -1)
+            // A child being removed has no adapter position; no header is drawn then.
+            if (topChildPosition == RecyclerView.NoPosition)
             {
                 return;
             }
